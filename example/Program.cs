@@ -1,0 +1,203 @@
+// The host's part of the game, as Unity and the scene files would do it: builds the scenes Menu,
+// Tutorial, Level1 and Level2 from the project's classes, reads typed commands, runs frames and
+// prints the screen as text.
+using System.Linq;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+public static class Program
+{
+    const string Help = "Menu: tutorial, level1, level2, exit. Play: left, up, right or down [frames], space, wait N.";
+
+    public static bool Quit;
+
+    static Program()
+    {
+        Application.quitting += () => Quit = true;
+    }
+
+    public static void Main()
+    {
+        System.Console.WriteLine(Start());
+        for (string line; !Quit && (line = System.Console.ReadLine()) != null;)
+            System.Console.WriteLine(Command(line));
+    }
+
+    /// <summary>
+    /// Opens the game on the menu and returns its screen.
+    /// </summary>
+    public static string Start()
+    {
+        Quit = false;
+        Engine.Scenes["Menu"] = Menu;
+        Engine.Scenes["Tutorial"] = () => Room(true);
+        Engine.Scenes["Level1"] = Engine.Scenes["Level2"] = () => Room(false);
+        Engine.Load("Menu");
+        return Screen();
+    }
+
+    /// <summary>
+    /// Carries out one typed command and returns the screen after it.
+    /// </summary>
+    public static string Command(string line)
+    {
+        string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+        int frames = words.Length > 1 && int.TryParse(words[1], out int count) ? count : 1;
+        switch ((Engine.Scene == "Menu" ? "menu " : "") + words.FirstOrDefault())
+        {
+            // A click's frame ends with the load; the new scene's first frame fills the HUD.
+            case "menu tutorial":
+                Object.FindObjectsOfType<TutorialStart>()[0].TutClick();
+                frames = 2;
+                break;
+            case "menu level1":
+                Object.FindObjectsOfType<Lvl1Start>()[0].Lvl1Click();
+                frames = 2;
+                break;
+            case "menu level2":
+                Object.FindObjectsOfType<Lvl2Start>()[0].Lvl2Click();
+                frames = 2;
+                break;
+            case "menu exit":
+                Object.FindObjectsOfType<ExitClick>()[0].ExitGame();
+                return "";
+            case "left":
+                Input.Held.Add(KeyCode.LeftArrow);
+                break;
+            case "up":
+                Input.Held.Add(KeyCode.UpArrow);
+                break;
+            case "right":
+                Input.Held.Add(KeyCode.RightArrow);
+                break;
+            case "down":
+                Input.Held.Add(KeyCode.DownArrow);
+                break;
+            case "space":
+                Input.Pressed.Add(KeyCode.Space);
+                frames = 1;
+                break;
+            case "wait":
+                break;
+            default:
+                return Help;
+        }
+        for (int frame = 0; frame < frames; frame++)
+            Engine.Frame();
+        Input.Held.Clear();
+        return Screen();
+    }
+
+    /// <summary>
+    /// The scene's name, then the menu's outcome and commands, or the HUD and the room a
+    /// character a cell: # wall, . floor, P player, X enemy, + ammo, * bullet.
+    /// </summary>
+    static string Screen()
+    {
+        if (Engine.Scene == "Menu")
+            return "Menu\n" + GameManager.Outcome + "\n" + Help;
+        var screen = new StringBuilder(Engine.Scene + "\n");
+        screen.AppendJoin("  ", Object.FindObjectsOfType<TextMeshProUGUI>().Select(hud => hud.text));
+        var map = Object.FindObjectsOfType<Tilemap>()[0];
+        var bounds = map.cellBounds;
+        var cells = new char[bounds.yMax - bounds.yMin, bounds.xMax - bounds.xMin];
+        for (int y = 0; y < cells.GetLength(0); y++)
+        {
+            for (int x = 0; x < cells.GetLength(1); x++)
+                cells[y, x] = map.HasTile(new Vector3Int(x + bounds.xMin, y + bounds.yMin, 0)) ? '#' : '.';
+        }
+        foreach (var thing in Object.FindObjectsOfType<Collider2D>())
+        {
+            var position = thing.transform.position;
+            int row = (int)System.Math.Floor(position.y - map.transform.position.y) - bounds.yMin;
+            int column = (int)System.Math.Floor(position.x - map.transform.position.x) - bounds.xMin;
+            char mark = thing.tag switch { "Player" => 'P', "Enemy" => 'X', "Ammo" => '+', "Bullet" => '*', _ => '#' };
+            if (mark != '#')
+                cells[row, column] = mark;
+        }
+        for (int y = cells.GetLength(0) - 1; y >= 0; y--)
+        {
+            screen.Append('\n');
+            for (int x = 0; x < cells.GetLength(1); x++)
+                screen.Append(cells[y, x]);
+        }
+        return screen.ToString();
+    }
+
+    static void Menu()
+    {
+        Make().AddComponent<TutorialStart>();
+        Make().AddComponent<Lvl1Start>();
+        Make().AddComponent<Lvl2Start>();
+        Make().AddComponent<ExitClick>();
+    }
+
+    /// <summary>
+    /// A plain room of walls, the player and the HUD; then the tutorial's enemy and manager, or
+    /// the level's manager. The levels' real maps are scene art that is not here.
+    /// </summary>
+    static void Room(bool tutorial)
+    {
+        var walls = Make(size: 1);
+        walls.transform.position = new Vector3(-0.5f, -0.5f, 0);
+        var map = walls.AddComponent<Tilemap>();
+        for (int x = -9; x <= 9; x++)
+        {
+            for (int y = -5; y <= 5; y++)
+            {
+                if (System.Math.Abs(x) == 9 || System.Math.Abs(y) == 5)
+                    map.SetTile(new Vector3Int(x, y, 0));
+            }
+        }
+        var player = Make("Player", 0.5f, body: true).AddComponent<Player>();
+        player.rbPlayer = player.GetComponent<Rigidbody2D>();
+        var bullet = Make("Bullet", 0.2f, true, true, true).AddComponent<Bullet>();
+        bullet.rbBullet = bullet.GetComponent<Rigidbody2D>();
+        player.Bullet = bullet.gameObject;
+        foreach (string tag in new[] { "H", "A", "E" })
+        {
+            var hud = Make(tag);
+            hud.AddComponent<ShowScore>().Output = hud.AddComponent<TextMeshProUGUI>();
+        }
+        if (tutorial)
+        {
+            var enemy = Make("Enemy", 0.5f, body: true).AddComponent<EnemyTut>();
+            enemy.rbEnemy = enemy.GetComponent<Rigidbody2D>();
+            enemy.transform.position = new Vector3(-3.75f, 2, 0);
+            var manager = Make().AddComponent<GameManagerTut>();
+            manager.LevelMap = map;
+            manager.Ammo = Make("Ammo", 0.5f, true, prefab: true).AddComponent<AmmoTut>().transform;
+        }
+        else
+        {
+            var manager = Make().AddComponent<GameManager>();
+            manager.LevelMap = map;
+            manager.Ammo = Make("Ammo", 0.5f, true, prefab: true).AddComponent<Ammo>().transform;
+            var enemy = Make("Enemy", 0.5f, body: true, prefab: true).AddComponent<Enemy>();
+            enemy.rbEnemy = enemy.GetComponent<Rigidbody2D>();
+            manager.Enemy = enemy.transform;
+        }
+    }
+
+    /// <summary>
+    /// An object of the running scene, or a prefab that only Instantiate copies into it; with a
+    /// size, it has a box collider of that size.
+    /// </summary>
+    static GameObject Make(string tag = "Untagged", float size = 0, bool trigger = false, bool body = false, bool prefab = false)
+    {
+        var made = new GameObject { tag = tag };
+        if (size > 0)
+        {
+            var box = made.AddComponent<Collider2D>();
+            box.size = new Vector2(size, size);
+            box.isTrigger = trigger;
+        }
+        if (body)
+            made.AddComponent<Rigidbody2D>();
+        if (!prefab)
+            Engine.Add(made);
+        return made;
+    }
+}

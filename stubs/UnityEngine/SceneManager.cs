@@ -1,0 +1,11 @@
+// Stand-in for Unity's scene manager: the named scene replaces the running one at the end of the
+// frame. Not Unity's code.
+namespace UnityEngine.SceneManagement;
+
+public static class SceneManager
+{
+    public static void LoadScene(string sceneName)
+    {
+        Engine.NextScene = sceneName;
+    }
+}

@@ -1,0 +1,41 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the example's scenes as the program joins them: menu clicks, typed keys and frames.
+/// </summary>
+public class GameTests
+{
+    public GameTests()
+    {
+        Program.Start();
+    }
+
+    static string Run(params string[] commands)
+    {
+        return commands.Select(Program.Command).Last();
+    }
+
+    static T Find<T>() where T : Component
+    {
+        return Object.FindObjectsOfType<T>()[0];
+    }
+
+    [Fact]
+    public void Level1OpensWithItsCountersAndSpawnsOnOpenCells()
+    {
+        Assert.StartsWith("Level1\nHealth: 5  Ammo: 0  Enemies: 15\n", Run("level1"));
+        Run("wait 50");
+        var map = Find<Tilemap>();
+        foreach (var spawned in new Component[] { Find<Ammo>(), Find<Enemy>() })
+        {
+            var position = spawned.transform.position;
+            Assert.False(map.HasTile(new Vector3Int((int)System.MathF.Floor(position.x + 0.5f), (int)System.MathF.Floor(position.y + 0.5f), 0)));
+        }
+    }
+}
