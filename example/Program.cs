@@ -1,6 +1,7 @@
 // The host's part of the game, as Unity and the scene files would do it: builds the scenes Menu,
 // Tutorial, Level1 and Level2 from the project's classes, reads typed commands, runs frames and
 // prints the screen as text.
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TMPro;
@@ -10,6 +11,8 @@ using UnityEngine.Tilemaps;
 public static class Program
 {
     const string Help = "Menu: tutorial, level1, level2, exit. Play: left, up, right or down [frames], space, wait N.";
+
+    static readonly Dictionary<string, char> Marks = new Dictionary<string, char> { ["Player"] = 'P', ["Enemy"] = 'X', ["Ammo"] = '+', ["Bullet"] = '*' };
 
     public static bool Quit;
 
@@ -44,46 +47,39 @@ public static class Program
     public static string Command(string line)
     {
         string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+        string word = words.FirstOrDefault() ?? "";
         int frames = words.Length > 1 && int.TryParse(words[1], out int count) ? count : 1;
-        switch ((Engine.Scene == "Menu" ? "menu " : "") + words.FirstOrDefault())
+        if (Engine.Scene == "Menu")
         {
-            // A click's frame ends with the load; the new scene's first frame fills the HUD.
-            case "menu tutorial":
-                Object.FindObjectsOfType<TutorialStart>()[0].TutClick();
-                frames = 2;
-                break;
-            case "menu level1":
-                Object.FindObjectsOfType<Lvl1Start>()[0].Lvl1Click();
-                frames = 2;
-                break;
-            case "menu level2":
-                Object.FindObjectsOfType<Lvl2Start>()[0].Lvl2Click();
-                frames = 2;
-                break;
-            case "menu exit":
-                Object.FindObjectsOfType<ExitClick>()[0].ExitGame();
-                return "";
-            case "left":
-                Input.Held.Add(KeyCode.LeftArrow);
-                break;
-            case "up":
-                Input.Held.Add(KeyCode.UpArrow);
-                break;
-            case "right":
-                Input.Held.Add(KeyCode.RightArrow);
-                break;
-            case "down":
-                Input.Held.Add(KeyCode.DownArrow);
-                break;
-            case "space":
-                Input.Pressed.Add(KeyCode.Space);
-                frames = 1;
-                break;
-            case "wait":
-                break;
-            default:
-                return Help;
+            switch (word)
+            {
+                case "tutorial":
+                    Object.FindObjectsOfType<TutorialStart>()[0].TutClick();
+                    break;
+                case "level1":
+                    Object.FindObjectsOfType<Lvl1Start>()[0].Lvl1Click();
+                    break;
+                case "level2":
+                    Object.FindObjectsOfType<Lvl2Start>()[0].Lvl2Click();
+                    break;
+                case "exit":
+                    Object.FindObjectsOfType<ExitClick>()[0].ExitGame();
+                    return "";
+                default:
+                    return Help;
+            }
+            // The click's frame ends with the load; the new scene's first frame fills the HUD.
+            frames = 2;
         }
+        else if (word == "space")
+        {
+            Input.Pressed.Add(KeyCode.Space);
+            frames = 1;
+        }
+        else if (System.Enum.TryParse(word + "Arrow", true, out KeyCode arrow))
+            Input.Held.Add(arrow);
+        else if (word != "wait")
+            return Help;
         for (int frame = 0; frame < frames; frame++)
             Engine.Frame();
         Input.Held.Clear();
@@ -101,27 +97,19 @@ public static class Program
         var screen = new StringBuilder(Engine.Scene + "\n");
         screen.AppendJoin("  ", Object.FindObjectsOfType<TextMeshProUGUI>().Select(hud => hud.text));
         var map = Object.FindObjectsOfType<Tilemap>()[0];
-        var bounds = map.cellBounds;
-        var cells = new char[bounds.yMax - bounds.yMin, bounds.xMax - bounds.xMin];
-        for (int y = 0; y < cells.GetLength(0); y++)
-        {
-            for (int x = 0; x < cells.GetLength(1); x++)
-                cells[y, x] = map.HasTile(new Vector3Int(x + bounds.xMin, y + bounds.yMin, 0)) ? '#' : '.';
-        }
+        var marks = new Dictionary<(int, int), char>();
         foreach (var thing in Object.FindObjectsOfType<Collider2D>())
         {
-            var position = thing.transform.position;
-            int row = (int)System.Math.Floor(position.y - map.transform.position.y) - bounds.yMin;
-            int column = (int)System.Math.Floor(position.x - map.transform.position.x) - bounds.xMin;
-            char mark = thing.tag switch { "Player" => 'P', "Enemy" => 'X', "Ammo" => '+', "Bullet" => '*', _ => '#' };
-            if (mark != '#')
-                cells[row, column] = mark;
+            var cell = thing.transform.position;
+            if (Marks.TryGetValue(thing.tag, out char mark))
+                marks[((int)System.MathF.Floor(cell.x - map.transform.position.x), (int)System.MathF.Floor(cell.y - map.transform.position.y))] = mark;
         }
-        for (int y = cells.GetLength(0) - 1; y >= 0; y--)
+        var bounds = map.cellBounds;
+        for (int y = bounds.yMax - 1; y >= bounds.yMin; y--)
         {
             screen.Append('\n');
-            for (int x = 0; x < cells.GetLength(1); x++)
-                screen.Append(cells[y, x]);
+            for (int x = bounds.xMin; x < bounds.xMax; x++)
+                screen.Append(map.HasTile(new Vector3Int(x, y, 0)) ? '#' : marks.GetValueOrDefault((x, y), '.'));
         }
         return screen.ToString();
     }
