@@ -54,7 +54,9 @@ public class Bullet : MonoBehaviour
     {
         if(collision.tag == "Enemy")
         {
-            collision.transform.GetComponent<Enemy>().Hit();
+            // The tutorial's enemy carries EnemyTut, a level's Enemy.
+            collision.transform.GetComponent<Enemy>()?.Hit();
+            collision.transform.GetComponent<EnemyTut>()?.Hit();
         }
         // Runs for every trigger, not only enemies, so the bullet also dies on pickups or any
         // other trigger it meets.

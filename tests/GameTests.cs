@@ -18,7 +18,10 @@ public class GameTests
 
     static string Run(params string[] commands)
     {
-        return commands.Select(Program.Command).Last();
+        string screen = "";
+        foreach (string command in commands)
+            screen = Program.Command(command);
+        return screen;
     }
 
     static T Find<T>() where T : Component
@@ -36,6 +39,20 @@ public class GameTests
         {
             var position = spawned.transform.position;
             Assert.False(map.HasTile(new Vector3Int((int)System.MathF.Floor(position.x + 0.5f), (int)System.MathF.Floor(position.y + 0.5f), 0)));
+        }
+    }
+
+    [Fact]
+    public void ThreeBulletsKillTheTutorialEnemyTwoDoNot()
+    {
+        Run("tutorial", "up 2", "wait");
+        var player = Find<Player>().transform;
+        var enemy = Find<EnemyTut>().transform;
+        GameManager.PlayerAmmo = 3;
+        for (int shot = 1; shot <= 3; shot++)
+        {
+            enemy.position = new Vector3(player.position.x, player.position.y + 0.9f, 0);
+            Assert.StartsWith(shot < 3 ? "Tutorial" : "Menu\nYou win", Run("space", "wait"));
         }
     }
 }
