@@ -47,9 +47,9 @@ public class EnemyTut : MonoBehaviour
         Health--;
         if (Health <= 0)
         {
-            // Reports to the tutorial manager's counters rather than the level manager's.
-            GameManagerTut.EnemiesLeft--;
-            GameManagerTut.CurrentEnemies--;
+            // Reports to GameManager's counters, which the tutorial manager and the display read.
+            GameManager.EnemiesLeft--;
+            GameManager.CurrentEnemies--;
             Destroy(gameObject);
         }
 

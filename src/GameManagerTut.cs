@@ -4,8 +4,8 @@ using UnityEngine.Tilemaps;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Tutorial controller; health and ammo here are private and separate from the counters the player
-/// updates.
+/// Tutorial controller; its rules run on GameManager's counters, which the player, the tutorial
+/// enemy and the on-screen counters share.
 /// </summary>
 public class GameManagerTut : MonoBehaviour
 {
@@ -27,8 +27,8 @@ public class GameManagerTut : MonoBehaviour
     {
         MaxAmmo = 15;
         // A single enemy must be defeated to win the tutorial.
-        EnemiesLeft = 1;
-        CurrentEnemies = 0;
+        GameManager.EnemiesLeft = 1;
+        GameManager.CurrentEnemies = 0;
         OpenTiles = new List<Vector3>();
 
         for (int i = LevelMap.cellBounds.xMin; i < LevelMap.cellBounds.xMax; i++)
@@ -53,14 +53,14 @@ public class GameManagerTut : MonoBehaviour
     {
         // EnemyTut decrements this counter; reaching zero sends the player back to the menu with a
         // win.
-        if (EnemiesLeft == 0)
+        if (GameManager.EnemiesLeft == 0)
         {
             GameManager.Outcome = "You win";
             SceneManager.LoadScene("Menu");
         }
 
-        // Nothing shown changes this private health, so this branch never triggers.
-        if(PlayerHealth == 0)
+        // The player loses health on each new contact with the enemy.
+        if(GameManager.PlayerHealth == 0)
         {
             GameManager.Outcome = "You lose";
             SceneManager.LoadScene("Menu");
@@ -69,14 +69,14 @@ public class GameManagerTut : MonoBehaviour
 
     private void RepeatSpawn()
     {
-        // This AmmoLeft is never decremented by pickups or expiry, so the tutorial spawns 15 ammo
-        // in total and then stops.
-        if(AmmoLeft < MaxAmmo)
+        // Pickups lower this count and tutorial ammo never expires, so at most 15 lie on the map at
+        // once.
+        if(GameManager.AmmoLeft < MaxAmmo)
         {
             Vector3 tile = OpenTiles[Random.Range(0, OpenTiles.Count)];
             Vector3 temp = new Vector3(tile.x + 0.25f, tile.y + 0.25f, 0);
             Instantiate(Ammo, temp, Quaternion.identity);
-            AmmoLeft++;
+            GameManager.AmmoLeft++;
         }
     }
 }

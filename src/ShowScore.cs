@@ -45,8 +45,7 @@ public class ShowScore : MonoBehaviour
                 Score = GameManager.PlayerAmmo.ToString();
                 break;
             default:
-                // Shows GameManager's count, so tutorial kills, which update GameManagerTut, do
-                // not change this number.
+                // GameManager's count, which level and tutorial kills both lower.
                 Score = GameManager.EnemiesLeft.ToString();
                 break;
         }

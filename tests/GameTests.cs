@@ -49,10 +49,29 @@ public class GameTests
         var player = Find<Player>().transform;
         var enemy = Find<EnemyTut>().transform;
         GameManager.PlayerAmmo = 3;
+        var enemies = Object.FindObjectsOfType<TMPro.TextMeshProUGUI>()[2];
+        Assert.Equal("Enemies: 1", enemies.text);
         for (int shot = 1; shot <= 3; shot++)
         {
             enemy.position = new Vector3(player.position.x, player.position.y + 0.9f, 0);
             Assert.StartsWith(shot < 3 ? "Tutorial" : "Menu\nYou win", Run("space", "wait"));
         }
+        Assert.Equal("Enemies: 0", enemies.text);
+    }
+
+    [Fact]
+    public void TheTutorialRefillsCollectedAmmoAndIsLostAtZeroHealth()
+    {
+        Run("tutorial", "wait 750");
+        var pickups = Object.FindObjectsOfType<AmmoTut>();
+        Assert.Equal(15, pickups.Length);
+        var player = Find<Player>().transform;
+        pickups[0].transform.position = player.position;
+        Run("wait 50");
+        Assert.DoesNotContain(pickups[0], Object.FindObjectsOfType<AmmoTut>());
+        Assert.Equal(15, Object.FindObjectsOfType<AmmoTut>().Length);
+        GameManager.PlayerHealth = 1;
+        Find<EnemyTut>().transform.position = player.position;
+        Assert.StartsWith("Menu\nYou lose", Run("wait"));
     }
 }
