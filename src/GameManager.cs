@@ -60,15 +60,15 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Both checks use exact equality, so a counter that passes zero without landing on it
-        // never ends the level.
-        if (EnemiesLeft == 0)
+        // A counter at or below zero ends the level, even one that stepped past zero in one
+        // physics step.
+        if (EnemiesLeft <= 0)
         {
             Outcome = "You win";
             SceneManager.LoadScene("Menu");
         }
 
-        if(PlayerHealth == 0)
+        if(PlayerHealth <= 0)
         {
             Outcome = "You lose";
             SceneManager.LoadScene("Menu");

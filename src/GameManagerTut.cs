@@ -53,14 +53,14 @@ public class GameManagerTut : MonoBehaviour
     {
         // EnemyTut decrements this counter; reaching zero sends the player back to the menu with a
         // win.
-        if (GameManager.EnemiesLeft == 0)
+        if (GameManager.EnemiesLeft <= 0)
         {
             GameManager.Outcome = "You win";
             SceneManager.LoadScene("Menu");
         }
 
         // The player loses health on each new contact with the enemy.
-        if(GameManager.PlayerHealth == 0)
+        if(GameManager.PlayerHealth <= 0)
         {
             GameManager.Outcome = "You lose";
             SceneManager.LoadScene("Menu");

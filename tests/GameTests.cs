@@ -74,4 +74,19 @@ public class GameTests
         Find<EnemyTut>().transform.position = player.position;
         Assert.StartsWith("Menu\nYou lose", Run("wait"));
     }
+
+    [Fact]
+    public void ALevelIsLostWhenHealthReachesOrPassesZero()
+    {
+        for (int contacts = 1; contacts <= 2; contacts++)
+        {
+            Run("level1", "wait 50");
+            var enemies = Object.FindObjectsOfType<Enemy>().Take(contacts).ToList();
+            enemies.ForEach(enemy => enemy.transform.position = new Vector3(6, 3, 0));
+            Run("wait");
+            GameManager.PlayerHealth = 1;
+            enemies.ForEach(enemy => enemy.transform.position = Find<Player>().transform.position);
+            Assert.StartsWith("Menu\nYou lose", Run("wait"));
+        }
+    }
 }
