@@ -9,7 +9,7 @@ namespace UnityEngine;
 
 public static class Engine
 {
-    public const float Step = 0.02f;
+    public const double Step = 0.02;
     public static string Scene { get; private set; }
 
     /// <summary>The host's builder of each scene, by name.</summary>
