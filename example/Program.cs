@@ -68,10 +68,10 @@ public static class Program
                 default:
                     return Help;
             }
-            // The click's frame ends with the load; the new scene's first frame fills the HUD.
-            frames = 2;
+            Engine.Frame();
+            return Screen();
         }
-        else if (word == "space")
+        if (word == "space")
         {
             Input.Pressed.Add(KeyCode.Space);
             frames = 1;
@@ -80,10 +80,17 @@ public static class Program
             Input.Held.Add(arrow);
         else if (word != "wait")
             return Help;
-        for (int frame = 0; frame < frames; frame++)
+        for (int frame = 0; frame < frames && Engine.NextScene == null; frame++)
             Engine.Frame();
         Input.Held.Clear();
-        return Screen();
+        string screen = Screen();
+        // The game asked for another scene, which opens on the next frame: show that one too.
+        if (Engine.NextScene != null)
+        {
+            Engine.Frame();
+            screen += "\n" + Screen();
+        }
+        return screen;
     }
 
     /// <summary>
@@ -98,7 +105,8 @@ public static class Program
         screen.AppendJoin("  ", Object.FindObjectsOfType<TextMeshProUGUI>().Select(hud => hud.text));
         var map = Object.FindObjectsOfType<Tilemap>()[0];
         var marks = new Dictionary<(int, int), char>();
-        foreach (var thing in Object.FindObjectsOfType<Collider2D>())
+        // The player is drawn last, over whatever shares its cell.
+        foreach (var thing in Object.FindObjectsOfType<Collider2D>().OrderBy(thing => thing.tag == "Player"))
         {
             var cell = thing.transform.position;
             if (Marks.TryGetValue(thing.tag, out char mark))

@@ -48,18 +48,18 @@ public class GameTests
     [Fact]
     public void ThreeBulletsKillTheTutorialEnemyTwoDoNot()
     {
-        Run("tutorial", "up 2", "wait");
+        string screen = Run("tutorial", "up 2", "wait");
         var player = Find<Player>().transform;
         var enemy = Find<EnemyTut>().transform;
         GameManager.PlayerAmmo = 3;
-        var enemies = Object.FindObjectsOfType<TMPro.TextMeshProUGUI>()[2];
-        Assert.Equal("Enemies: 1", enemies.text);
         for (int shot = 1; shot <= 3; shot++)
         {
+            Assert.Contains("Enemies: 1", screen);
             enemy.position = new Vector3(player.position.x, player.position.y + 0.9f, 0);
-            Assert.StartsWith(shot < 3 ? "Tutorial" : "Menu\nYou win", Run("space", "wait"));
+            screen = Run("space", "wait");
         }
-        Assert.Equal("Enemies: 0", enemies.text);
+        Assert.Contains("Enemies: 0", screen);
+        Assert.Contains("\nMenu\nYou win", screen);
     }
 
     [Fact]
@@ -75,7 +75,7 @@ public class GameTests
         Assert.Equal(15, Object.FindObjectsOfType<AmmoTut>().Length);
         GameManager.PlayerHealth = 1;
         Find<EnemyTut>().transform.position = player.position;
-        Assert.StartsWith("Menu\nYou lose", Run("wait"));
+        Assert.Contains("\nMenu\nYou lose", Run("wait"));
     }
 
     [Fact]
@@ -89,7 +89,7 @@ public class GameTests
             Run("wait");
             GameManager.PlayerHealth = 1;
             enemies.ForEach(enemy => enemy.transform.position = Find<Player>().transform.position);
-            Assert.StartsWith("Menu\nYou lose", Run("wait"));
+            Assert.Contains("\nMenu\nYou lose", Run("wait"));
         }
     }
 

@@ -18,7 +18,8 @@ public static class Engine
     internal static double Time;
     internal static readonly List<GameObject> Objects = new List<GameObject>();
     internal static readonly List<(MonoBehaviour Owner, string Method, double Due, float Rate)> Invokes = new List<(MonoBehaviour, string, double, float)>();
-    internal static string NextScene;
+    /// <summary>The scene that LoadScene asked for, loaded before the next frame.</summary>
+    public static string NextScene { get; internal set; }
 
     /// <summary>
     /// Replaces the running scene with the one that the host builds under that name.
@@ -27,6 +28,7 @@ public static class Engine
     {
         Objects.Clear();
         Invokes.Clear();
+        NextScene = null;
         Scene = name;
         Scenes[name]();
     }
@@ -40,11 +42,13 @@ public static class Engine
     }
 
     /// <summary>
-    /// One frame, in Unity's order: Start for new objects, a physics step, Update, the Invokes that
-    /// fall due; then the frame's Destroys and scene load.
+    /// One frame, in Unity's order: the scene that the last frame asked for, Start for new objects,
+    /// a physics step, Update, the Invokes that fall due, then the frame's Destroys.
     /// </summary>
     public static void Frame()
     {
+        if (NextScene != null)
+            Load(NextScene);
         Time += Step;
         foreach (var gameObject in Objects.Where(gameObject => !gameObject.started).ToList())
         {
@@ -63,10 +67,6 @@ public static class Engine
         }
         Objects.RemoveAll(gameObject => gameObject.destroyed);
         Input.Pressed.Clear();
-        string next = NextScene;
-        NextScene = null;
-        if (next != null)
-            Load(next);
     }
 
     static (MonoBehaviour Owner, string Method, double Due, float Rate) NextDue()

@@ -1,5 +1,5 @@
-// Stand-in for Unity's scene manager: the named scene replaces the running one at the end of the
-// frame. Not Unity's code.
+// Stand-in for Unity's scene manager: the named scene replaces the running one once the frame has
+// been shown. Not Unity's code.
 namespace UnityEngine.SceneManagement;
 
 public static class SceneManager
