@@ -136,6 +136,7 @@ public static class Program
     /// </summary>
     static void Room(bool tutorial)
     {
+        // The collider on the tilemap's object stands for its wall tiles.
         var walls = Make(size: 1);
         walls.transform.position = new Vector3(-0.5f, -0.5f, 0);
         var map = walls.AddComponent<Tilemap>();
@@ -149,7 +150,7 @@ public static class Program
         }
         var player = Make("Player", 0.5f, body: true).AddComponent<Player>();
         player.rbPlayer = player.GetComponent<Rigidbody2D>();
-        var bullet = Make("Bullet", 0.2f, true, true, true).AddComponent<Bullet>();
+        var bullet = Make("Bullet", 0.2f, trigger: true, body: true, prefab: true).AddComponent<Bullet>();
         bullet.rbBullet = bullet.GetComponent<Rigidbody2D>();
         player.Bullet = bullet.gameObject;
         foreach (string tag in new[] { "H", "A", "E" })

@@ -18,6 +18,7 @@ public static class Engine
     internal static double Time;
     internal static readonly List<GameObject> Objects = new List<GameObject>();
     internal static readonly List<(MonoBehaviour Owner, string Method, double Due, float Rate)> Invokes = new List<(MonoBehaviour, string, double, float)>();
+
     /// <summary>The scene that LoadScene asked for, loaded before the next frame.</summary>
     public static string NextScene { get; internal set; }
 
