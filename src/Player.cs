@@ -104,8 +104,7 @@ public class Player : MonoBehaviour
 
         // The spawn offset keeps the bullet from overlapping the player's own collider on
         // creation.
-        Component bullet = Instantiate(Bullet, new Vector3(xPos, yPos, 0), Quaternion.identity).gameObject.transform.GetComponent(typeof(Bullet));
-        bullet.GetComponent<Bullet>().SetDirection(ShootDir);
+        Instantiate(Bullet, new Vector3(xPos, yPos, 0), Quaternion.identity).GetComponent<Bullet>().SetDirection(ShootDir);
 
         xPos = transform.position.x;
         yPos = transform.position.y;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's objects, components and behaviours: only the members that src/
 // calls and that the host in example/ needs to build scenes. Not Unity's code.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -71,6 +70,11 @@ public class GameObject : Object
     public GameObject gameObject => this;
     public Transform transform => (Transform)components[0];
 
+    public T GetComponent<T>() where T : Component
+    {
+        return components.OfType<T>().FirstOrDefault();
+    }
+
     public T AddComponent<T>() where T : Component, new()
     {
         var component = new T { gameObject = this };
@@ -87,12 +91,7 @@ public class Component : Object
 
     public T GetComponent<T>() where T : Component
     {
-        return (T)GetComponent(typeof(T));
-    }
-
-    public Component GetComponent(Type type)
-    {
-        return gameObject.components.FirstOrDefault(type.IsInstanceOfType);
+        return gameObject.GetComponent<T>();
     }
 
     internal Component Copy()
